@@ -203,13 +203,16 @@ namespace Privifen.V7000.StatsInterface
                 strFormatKey = String.Format("Format{0}", iFormat + 1);
                 strFormat = iniFile.ReadString(c_Formats, strFormatKey);
                 // The format line is tab-separated: the first part is the tab name and the rest
-                // are field names in order.
+                // are field names in order. The tab that Save writes after the last part is
+                // dropped first.
+                if (strFormat.EndsWith("\t"))
+                {
+                    strFormat = strFormat.Remove(strFormat.Length - 1);
+                }
                 strFormatArray = strFormat.Split(new char[] { '\t' });
                 if (strFormatArray.Length > 0)
                 {
                     Formats[iFormat].Name = strFormatArray[0];
-                    // The trailing tab that Save writes produces one last empty field name when
-                    // the line is read back.
                     Formats[iFormat].Fields = new V7K_SII_Format_Field[strFormatArray.Length - 1];
                     for (int i = 0; i < strFormatArray.Length - 1; i++)
                     {
@@ -243,15 +246,15 @@ namespace Privifen.V7000.StatsInterface
                 strFieldParamsKey = String.Format("Field{0}", iFieldParams + 1);
                 strFieldParam = iniFile.ReadString(c_FieldParams, strFieldParamsKey);
                 strFieldParamsArray = strFieldParam.Split(new char[] { ',' });
-                // Lines with fewer than four parts keep the default values; extra parts are
-                // ignored.
+                // Lines with fewer than four parts keep the default values; the control text is
+                // everything between the second and the last comma, so it may hold commas.
                 if (strFieldParamsArray.Length >= 4)
                 {
                     FieldParams[iFieldParams].FieldIdentifier = strFieldParamsArray[0].Trim();
                     // Convert.ToInt32 throws on a non-numeric size, which stops the load.
                     FieldParams[iFieldParams].ControlSize = Convert.ToInt32(strFieldParamsArray[1].Trim());
-                    FieldParams[iFieldParams].ControlText = strFieldParamsArray[2].Trim();
-                    FieldParams[iFieldParams].MaxFieldLength = Convert.ToInt32(strFieldParamsArray[3].Trim());
+                    FieldParams[iFieldParams].ControlText = String.Join(",", strFieldParamsArray, 2, strFieldParamsArray.Length - 3).Trim();
+                    FieldParams[iFieldParams].MaxFieldLength = Convert.ToInt32(strFieldParamsArray[strFieldParamsArray.Length - 1].Trim());
                 }
 
 
@@ -290,12 +293,12 @@ namespace Privifen.V7000.StatsInterface
 
                 StringBuilder strbFormat = new StringBuilder();
                 
-                // A format with no fields is written as an empty value, so its name is lost.
+                // A format with no fields is written as its name and a tab.
+                strbFormat.Append(Formats[iFormat].Name);
+                strbFormat.Append("\t");
+
                 if (Formats[iFormat].Fields.Length > 0)
                 {
-                    strbFormat.Append(Formats[iFormat].Name);
-                    strbFormat.Append("\t");
-
                     for (int iField = 0; iField < Formats[iFormat].Fields.Length; iField++)
                     {
                         if (Formats[iFormat].Fields[iField].Optional)
@@ -329,8 +332,8 @@ namespace Privifen.V7000.StatsInterface
                 strbFieldParams.Append(",");
                 strbFieldParams.Append(FieldParams[iFieldParams].ControlSize.ToString());
                 strbFieldParams.Append(",");
-                // ControlText containing a comma would shift the later parts when the line is read
-                // back.
+                // Load takes the last part as the maximum length, so a comma in ControlText stays
+                // in the text.
                 strbFieldParams.Append(FieldParams[iFieldParams].ControlText);
                 strbFieldParams.Append(",");
                 strbFieldParams.Append(FieldParams[iFieldParams].MaxFieldLength.ToString());

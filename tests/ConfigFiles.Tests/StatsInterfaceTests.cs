@@ -30,7 +30,7 @@ namespace Privifen.V7000.Tests
             };
             saved.FieldParams = new[]
             {
-                new V7K_SII_FieldParam { FieldIdentifier = "1", ControlSize = 120, ControlText = "Name", MaxFieldLength = 16 },
+                new V7K_SII_FieldParam { FieldIdentifier = "1", ControlSize = 120, ControlText = "Last, first", MaxFieldLength = 16 },
                 new V7K_SII_FieldParam { FieldIdentifier = "2", ControlSize = 40, ControlText = "No", MaxFieldLength = 2 },
             };
             saved.Save();
@@ -44,11 +44,10 @@ namespace Privifen.V7000.Tests
             Assert.Equal("Player", loaded.Configuration.ComboBoxField);
             Assert.Equal(905, loaded.Configuration.RequestCommand);
             Assert.Equal(new[] { "Points", "Fouls" }, loaded.Formats.Select(f => f.Name));
-            // the tab Save writes after the last field comes back as one more, empty field
-            Assert.Equal(new[] { "Pts", "Reb", "" }, loaded.Formats[0].Fields.Select(f => f.Name));
-            Assert.Equal(new[] { false, true, false }, loaded.Formats[0].Fields.Select(f => f.Optional));
-            Assert.Equal(new[] { "PF", "" }, loaded.Formats[1].Fields.Select(f => f.Name));
-            Assert.Equal(new[] { "1,120,Name,16", "2,40,No,2" },
+            Assert.Equal(new[] { "Pts", "Reb" }, loaded.Formats[0].Fields.Select(f => f.Name));
+            Assert.Equal(new[] { false, true }, loaded.Formats[0].Fields.Select(f => f.Optional));
+            Assert.Equal(new[] { "PF" }, loaded.Formats[1].Fields.Select(f => f.Name));
+            Assert.Equal(new[] { "1,120,Last, first,16", "2,40,No,2" },
                 loaded.FieldParams.Select(p => string.Join(",", p.FieldIdentifier, p.ControlSize, p.ControlText, p.MaxFieldLength)));
         }
 
