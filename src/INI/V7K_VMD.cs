@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Privifen.V7000.INI
 {
@@ -150,9 +151,9 @@ namespace Privifen.V7000.INI
         /// </summary>
         public void Load()
         {
-            // The pitch is parsed with the current culture, which has to match the culture Save
-            // used to format it.
-            ModulePitch         = Convert.ToDouble(iniFile.ReadString(_Module, "Pitch"));
+            // The pitch is parsed with a point for the decimal separator, whatever the machine's
+            // culture; a comma, as in files written with a comma culture, is read as the point.
+            ModulePitch         = Convert.ToDouble(iniFile.ReadString(_Module, "Pitch").Replace(',', '.'), CultureInfo.InvariantCulture);
             ModuleRows          = Convert.ToInt32(iniFile.ReadInteger(_Module, "Rows"));
             ModuleColumns       = Convert.ToInt32(iniFile.ReadInteger(_Module, "Cols"));
             ModuleGeneration    = Convert.ToInt32(iniFile.ReadInteger(_Module, "Gen"));
@@ -172,9 +173,9 @@ namespace Privifen.V7000.INI
         /// </summary>
         public void Save()
         {
-            // ToString uses the current culture, so the decimal separator follows the machine's
-            // settings.
-            iniFile.Write(_Module, "Pitch", ModulePitch.ToString());
+            // The pitch is written with a point for the decimal separator, whatever the machine's
+            // culture, so any machine reads it back the same.
+            iniFile.Write(_Module, "Pitch", ModulePitch.ToString(CultureInfo.InvariantCulture));
             iniFile.Write(_Module, "Rows", ModuleRows.ToString());
             iniFile.Write(_Module, "Cols", ModuleColumns.ToString());
             iniFile.Write(_Module, "Gen", ModuleGeneration.ToString());

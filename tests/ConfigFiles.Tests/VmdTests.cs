@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.IO;
 using Privifen.V7000.INI;
 using Xunit;
 
@@ -22,10 +24,31 @@ namespace Privifen.V7000.Tests
             saved.Matrix_A2 = 12;
             saved.Matrix_B1 = 21;
             saved.Matrix_B2 = 22;
-            saved.Save();
+
+            // saved where the decimal separator is a comma, loaded where it is a point
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            CultureInfo.CurrentCulture = comma;
+            try
+            {
+                saved.Save();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             V7K_VMD loaded = new V7K_VMD(file);
-            loaded.Load();
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                loaded.Load();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             Assert.Equal(16, loaded.ModuleRows);
             Assert.Equal(32, loaded.ModuleColumns);
@@ -38,6 +61,11 @@ namespace Privifen.V7000.Tests
             Assert.Equal(12, loaded.Matrix_A2);
             Assert.Equal(21, loaded.Matrix_B1);
             Assert.Equal(22, loaded.Matrix_B2);
+
+            // a file written with a comma before this was mended
+            File.WriteAllText(file, File.ReadAllText(file).Replace("Pitch=2.5", "Pitch=2,5"));
+            loaded.Load();
+            Assert.Equal(2.5, loaded.ModulePitch);
         }
     }
 }
