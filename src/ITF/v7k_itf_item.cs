@@ -264,16 +264,16 @@ namespace Privifen.V7000.ITF
         /// <param name="section">section where the item is defined</param>
         private void Load(IIniFile iniFile, string section)
         {
-            // These assignments go straight to the fields and skip the property setters, so a
-            // Justify read from the file is not reduced to N, L, R or C and a long Sample_Text is
-            // not cut to 40 characters.
+            // Justify goes through its setter, so a value read from the file is reduced to N, L, R
+            // or C; the other assignments go straight to the fields, so a long Sample_Text is not
+            // cut to 40 characters.
             this.itemName = iniFile.ReadString(section, "Name");
 
             // A missing Length becomes 0, which gives the field no width and leaves the next field
             // at the same offset.
             this.itemLength = iniFile.ReadInteger(section, "Length", 0);
 
-            this.itemJustify = iniFile.ReadString(section, "Justify", JustifyNone);
+            this.Justify = iniFile.ReadString(section, "Justify", JustifyNone);
 
             this.itemSampleText = iniFile.ReadString(section, "Sample_Text");
         }

@@ -127,8 +127,8 @@ namespace Privifen.V7000.ITF
         /// <param name="filename">Path to the file</param>
         public void Load(string filename)
         {
-            // Any read error is only traced, so the list can be left partly filled up to the field
-            // that failed.
+            // A missing file or a read error is traced and thrown on to the caller; the list is
+            // left empty or partly filled up to the field that failed.
             try
             {
                 /* If the client already had data in it, do away with it
@@ -140,6 +140,11 @@ namespace Privifen.V7000.ITF
                 this.itemList.Clear();
 
                 this.iniFile.Filename = filename;
+
+                if (!System.IO.File.Exists(filename))
+                {
+                    throw new System.IO.FileNotFoundException("The ITF definition file was not found.", filename);
+                }
 
                 // Sections are named Field1 through FieldN, counting from 1.
                 int fieldCount = iniFile.ReadInteger("Template", "NumFields");
@@ -161,6 +166,8 @@ namespace Privifen.V7000.ITF
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.ToString());
+
+                throw;
             }
             finally
             {

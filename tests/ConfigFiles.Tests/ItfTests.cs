@@ -39,6 +39,12 @@ namespace Privifen.V7000.Tests
             Assert.Equal(new[] { "Home", "Clock", "Period" }, reader.Items.Select(i => i.Name));
             Assert.Equal(new[] { 0, 3, 8 }, reader.Items.Select(i => i.Offset));
             Assert.Equal(10, reader.Size);
+
+            Assert.Throws<FileNotFoundException>(() => new V7K_ITF_READER(PathOf("missing.itf")));
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.ThrowsAny<IOException>(() => reader.Load(file));
+            }
         }
 
         [Fact]
@@ -96,7 +102,7 @@ namespace Privifen.V7000.Tests
         }
 
         [Fact]
-        public void ItemsAreCopiedAndReducedButLoadedValuesStay()
+        public void ItemsAreCopiedAndReduced()
         {
             V7K_ITF_READER reader = new V7K_ITF_READER();
             V7K_ITF_Item given = new V7K_ITF_Item("A", 30, 4, "left", new string('x', 50));
@@ -110,7 +116,7 @@ namespace Privifen.V7000.Tests
 
             string file = PathOf("loaded.itf");
             File.WriteAllText(file, Definition);
-            Assert.Equal("right", new V7K_ITF_READER(file).Items[0].Justify);
+            Assert.Equal("R", new V7K_ITF_READER(file).Items[0].Justify);
         }
 
         [Fact]
