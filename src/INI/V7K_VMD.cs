@@ -154,17 +154,17 @@ namespace Privifen.V7000.INI
             // The pitch is parsed with a point for the decimal separator, whatever the machine's
             // culture; a comma, as in files written with a comma culture, is read as the point.
             ModulePitch         = Convert.ToDouble(iniFile.ReadString(_Module, "Pitch").Replace(',', '.'), CultureInfo.InvariantCulture);
-            ModuleRows          = Convert.ToInt32(iniFile.ReadInteger(_Module, "Rows"));
-            ModuleColumns       = Convert.ToInt32(iniFile.ReadInteger(_Module, "Cols"));
-            ModuleGeneration    = Convert.ToInt32(iniFile.ReadInteger(_Module, "Gen"));
+            ModuleRows          = iniFile.ReadInteger(_Module, "Rows");
+            ModuleColumns       = iniFile.ReadInteger(_Module, "Cols");
+            ModuleGeneration    = iniFile.ReadInteger(_Module, "Gen");
 
-            InterleaveType      = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "Type"));
-            InterleaveRowCount  = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "RowCount"));
-            InterleaveColCount  = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "ColCount"));
-            Matrix_A1           = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "Matrix_A1"));
-            Matrix_A2           = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "Matrix_A2"));
-            Matrix_B1           = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "Matrix_B1"));
-            Matrix_B2           = Convert.ToInt32(iniFile.ReadInteger(_Interleave, "Matrix_B2"));
+            InterleaveType      = iniFile.ReadInteger(_Interleave, "Type");
+            InterleaveRowCount  = iniFile.ReadInteger(_Interleave, "RowCount");
+            InterleaveColCount  = iniFile.ReadInteger(_Interleave, "ColCount");
+            Matrix_A1           = iniFile.ReadInteger(_Interleave, "Matrix_A1");
+            Matrix_A2           = iniFile.ReadInteger(_Interleave, "Matrix_A2");
+            Matrix_B1           = iniFile.ReadInteger(_Interleave, "Matrix_B1");
+            Matrix_B2           = iniFile.ReadInteger(_Interleave, "Matrix_B2");
         }
 
         /// <summary>
