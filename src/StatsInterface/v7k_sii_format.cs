@@ -172,32 +172,24 @@ namespace Privifen.V7000.StatsInterface
         /// </summary>
         public void Load()
         {
-            string strKey = "";
-
             // Configuration
 
-            strKey = "ComboBox1Label";
-            Configuration.ComboBox1Label = iniFile.ReadString(c_Configuration, strKey, Configuration.ComboBox1Label);
+            Configuration.ComboBox1Label = iniFile.ReadString(c_Configuration, "ComboBox1Label", Configuration.ComboBox1Label);
 
-            strKey = "ComboBox2Label";
-            Configuration.ComboBox2Label = iniFile.ReadString(c_Configuration, strKey, Configuration.ComboBox2Label);
+            Configuration.ComboBox2Label = iniFile.ReadString(c_Configuration, "ComboBox2Label", Configuration.ComboBox2Label);
 
-            strKey = "ComboBoxField";
-            Configuration.ComboBoxField = iniFile.ReadString(c_Configuration, strKey, Configuration.ComboBoxField);
+            Configuration.ComboBoxField = iniFile.ReadString(c_Configuration, "ComboBoxField", Configuration.ComboBoxField);
 
-            strKey = "RequestCommand";
-            Configuration.RequestCommand = iniFile.ReadInteger(c_Configuration, strKey, Configuration.RequestCommand);
+            Configuration.RequestCommand = iniFile.ReadInteger(c_Configuration, "RequestCommand", Configuration.RequestCommand);
 
             // Formats
 
-            strKey = "Count";
             int iFormatCount = iniFile.ReadInteger(c_Formats, "Count", 0);
             Formats = new V7K_SII_Format[iFormatCount];
 
-            int iFormat = 0;
             string strFormatKey, strFormat;
             string[] strFormatArray;
-            for (iFormat = 0; iFormat < iFormatCount; iFormat++)
+            for (int iFormat = 0; iFormat < iFormatCount; iFormat++)
             {
                 Formats[iFormat] = new V7K_SII_Format();
                 strFormatKey = String.Format("Format{0}", iFormat + 1);
@@ -233,14 +225,12 @@ namespace Privifen.V7000.StatsInterface
 
             // FieldParams
 
-            strKey = "Count";
             int iFieldParamsCount = iniFile.ReadInteger(c_FieldParams, "Count", 0);
             FieldParams = new V7K_SII_FieldParam[iFieldParamsCount];
 
-            int iFieldParams = 0;
             string strFieldParamsKey, strFieldParam;
             string[] strFieldParamsArray;
-            for (iFieldParams = 0; iFieldParams < iFieldParamsCount; iFieldParams++)
+            for (int iFieldParams = 0; iFieldParams < iFieldParamsCount; iFieldParams++)
             {
                 FieldParams[iFieldParams] = new V7K_SII_FieldParam();
                 strFieldParamsKey = String.Format("Field{0}", iFieldParams + 1);
@@ -268,24 +258,17 @@ namespace Privifen.V7000.StatsInterface
         /// </summary>
         public void Save()
         {
-            string strKey = "";
-
             // Configuration
-            strKey = "ComboBox1Label";
-            iniFile.Write(c_Configuration, strKey, Configuration.ComboBox1Label);
+            iniFile.Write(c_Configuration, "ComboBox1Label", Configuration.ComboBox1Label);
 
-            strKey = "ComboBox2Label";
-            iniFile.Write(c_Configuration, strKey, Configuration.ComboBox2Label);
+            iniFile.Write(c_Configuration, "ComboBox2Label", Configuration.ComboBox2Label);
 
-            strKey = "ComboBoxField";
-            iniFile.Write(c_Configuration, strKey, Configuration.ComboBoxField);
+            iniFile.Write(c_Configuration, "ComboBoxField", Configuration.ComboBoxField);
 
-            strKey = "RequestCommand";
-            iniFile.Write(c_Configuration, strKey, Configuration.RequestCommand);
+            iniFile.Write(c_Configuration, "RequestCommand", Configuration.RequestCommand);
 
             // Formats
-            strKey = "Count";
-            iniFile.Write(c_Formats, strKey, Formats.Length);
+            iniFile.Write(c_Formats, "Count", Formats.Length);
 
             for (int iFormat = 0; iFormat < Formats.Length; iFormat++)
             {
@@ -319,8 +302,7 @@ namespace Privifen.V7000.StatsInterface
 
             
             // FieldParams
-            strKey = "Count";
-            iniFile.Write(c_FieldParams, strKey, FieldParams.Length);
+            iniFile.Write(c_FieldParams, "Count", FieldParams.Length);
 
             for (int iFieldParams = 0; iFieldParams < FieldParams.Length; iFieldParams++)
             {
