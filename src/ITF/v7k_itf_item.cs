@@ -320,9 +320,7 @@ namespace Privifen.V7000.ITF
         public override string ToString()
         {
             // Comma-separated order is name, offset, length, justify, sample text.
-            string strTemp = "{0}, {1}, {2}, {3}, {4}";
-
-            return String.Format(strTemp, this.Name, this.Offset, this.Length, this.Justify, this.SampleText);
+            return String.Format("{0}, {1}, {2}, {3}, {4}", this.Name, this.Offset, this.Length, this.Justify, this.SampleText);
         }
     }
 }

@@ -233,7 +233,6 @@ namespace Privifen.V7000.ITF
                     key = item.Name.ToUpper(CultureInfo.InvariantCulture);
 
                     // only the first item with a given name is kept
-                    value = null;
                     // When names repeat, the earliest item in list order is the one kept.
                     if (this.dictionary.TryGetValue(key, out value) == false)
                     {
