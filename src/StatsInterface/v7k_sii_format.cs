@@ -280,22 +280,19 @@ namespace Privifen.V7000.StatsInterface
                 strbFormat.Append(Formats[iFormat].Name);
                 strbFormat.Append("\t");
 
-                if (Formats[iFormat].Fields.Length > 0)
+                for (int iField = 0; iField < Formats[iFormat].Fields.Length; iField++)
                 {
-                    for (int iField = 0; iField < Formats[iFormat].Fields.Length; iField++)
+                    if (Formats[iFormat].Fields[iField].Optional)
                     {
-                        if (Formats[iFormat].Fields[iField].Optional)
-                        {
-                            // Optional fields go back in parentheses, the same form Load
-                            // recognises.
-                            strbFormat.Append("(" + Formats[iFormat].Fields[iField].Name+")");
-                        }
-                        else
-                        {
-                            strbFormat.Append(Formats[iFormat].Fields[iField].Name);
-                        }
-                        strbFormat.Append("\t");
+                        // Optional fields go back in parentheses, the same form Load
+                        // recognises.
+                        strbFormat.Append("(" + Formats[iFormat].Fields[iField].Name+")");
                     }
+                    else
+                    {
+                        strbFormat.Append(Formats[iFormat].Fields[iField].Name);
+                    }
+                    strbFormat.Append("\t");
                 }
                 iniFile.Write(c_Formats, strFormatKey, strbFormat.ToString());
             }
